@@ -1,0 +1,46 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class ScrPoolManger : MonoBehaviour
+{
+	public static ScrPoolManger instance;
+
+	public Dictionary<string, ArrayList> pool;
+
+	private void Awake()
+	{
+		instance = this;
+		pool = new Dictionary<string, ArrayList>();
+	}
+
+	public void JoinPool(GameObject obj)
+	{
+		obj.SetActive(value: false);
+		// Stripping "(Clone)" files instances under their prefab name, the same name OutPool
+		// receives.
+		string text = obj.name.Replace("(Clone)", string.Empty);
+		if (pool.ContainsKey(text))
+		{
+			pool[text].Add(obj);
+		}
+		else
+		{
+			pool.Add(text, new ArrayList { obj });
+		}
+	}
+
+	public GameObject OutPool(string objName)
+	{
+		if (pool.ContainsKey(objName) && pool[objName].Count > 0)
+		{
+			GameObject gameObject = pool[objName][0] as GameObject;
+			pool[objName].Remove(gameObject);
+			gameObject.SetActive(value: true);
+			return gameObject;
+		}
+		// When the pool is empty or unknown, a new instance is loaded from
+		// Resources/Prefabs/<name>.
+		return Object.Instantiate(Resources.Load<GameObject>("Prefabs/" + objName));
+	}
+}
