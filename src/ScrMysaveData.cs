@@ -31,8 +31,7 @@ public class ScrMysaveData : MonoBehaviour
         {
             Debug.Log("没有空");
         }
-        // Reads a key that differs from the one saved and the one checked above.
-        int[] ls_jie = ES3.Load<int[]>("fwq_DataTrSpotSurplus_____");
+        int[] ls_jie = ES3.Load<int[]>(keyType.key1.ToString());
         for (int i = 0; i < ls_jie.Length; i++)
         {
             Debug.Log("ls_jie[" + i + "] = " + ls_jie[i]);
