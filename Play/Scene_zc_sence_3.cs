@@ -75,9 +75,6 @@ public static class Scene_zc_sence_3
 		ScrUIRightPanle 右 = Script<ScrUIRightPanle>(画布, "ScrUIRightPanle");
 		ScrUITanChuangPanle 弹窗 = Script<ScrUITanChuangPanle>(画布, "ScrUITanChuangPanle");
 		界面.CanvasGameo = 画布;
-		界面.Ant_Left = 左.gameObject.AddComponent<Animator>();
-		界面.Ant_Right = 右.gameObject.AddComponent<Animator>();
-		界面.Ant_Camera = 相机.AddComponent<Animator>();
 		右.太阳塔_RG = 塔管理.太阳塔.transform.Find("太阳塔_RG");
 		右.魔法塔_RG = 塔管理.魔法塔.transform.Find("魔法塔_RG");
 		右.半藏塔_RG = 塔管理.弓箭塔.transform.Find("半藏塔_RG");

@@ -27,15 +27,10 @@ public static class Utils
 		return ls_剩余;
 	}
 
-	//带标签的倒计时，到时打印标签
+	//带标签的倒计时，标签只是给人看的名字
 	public static float GetTimeDicByKey(string cKey, float cTime, float cDeltaTime, string c标签)
 	{
-		float ls_剩余 = GetTimeDicByKey(cKey, cTime, cDeltaTime);
-		if (ls_剩余 <= 0)
-		{
-			Debug.Log(c标签 + cKey);
-		}
-		return ls_剩余;
+		return GetTimeDicByKey(cKey, cTime, cDeltaTime);
 	}
 
 	//随机小数 [cMin, cMax)

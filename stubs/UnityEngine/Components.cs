@@ -102,19 +102,16 @@ namespace UnityEngine
     public enum LineTextureMode
     {
         Stretch,
-        Tile,
     }
 
     public enum LineAlignment
     {
         View,
-        TransformZ,
     }
 
     public enum MotionVectorGenerationMode
     {
         Camera,
-        Object,
     }
 
     public enum TextAnchor
@@ -229,19 +226,16 @@ namespace UnityEngine.Rendering
     public enum ShadowCastingMode
     {
         Off,
-        On,
     }
 
     public enum LightProbeUsage
     {
         Off,
-        BlendProbes,
     }
 
     public enum ReflectionProbeUsage
     {
         Off,
-        BlendProbes,
     }
 }
 

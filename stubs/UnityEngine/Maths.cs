@@ -64,8 +64,6 @@ namespace UnityEngine
         public static Vector3 operator *(float d, Vector3 a) => a * d;
 
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
-
-        public override string ToString() => "(" + x.ToString("F2") + ", " + y.ToString("F2") + ", " + z.ToString("F2") + ")";
     }
 
     public struct Vector4

@@ -89,7 +89,8 @@ namespace UnityEngine
             return copy;
         }
 
-        /// <summary>Destroys a GameObject at the end of this frame, or t seconds of game time later.</summary>
+        /// <summary>Destroys a GameObject (the scripts destroy no other object) at the end of this frame,
+        /// or t seconds of game time later.</summary>
         public static void Destroy(Object obj, float t = 0f)
         {
             PlayerLoop.destroyAt.Add((obj, Time.time + t));
@@ -261,7 +262,6 @@ namespace UnityEngine
     {
         None = 0,
         HideInHierarchy = 1,
-        HideInInspector = 2,
     }
 
     public static class Debug

@@ -78,7 +78,7 @@ namespace UnityEngine
             foreach (var due in destroyAt.Where(d => d.time <= Time.time).ToList())
             {
                 destroyAt.Remove(due);
-                DestroyNow(due.obj as GameObject ?? ((Component)due.obj).gameObject);
+                DestroyNow((GameObject)due.obj);
             }
         }
 
