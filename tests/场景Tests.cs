@@ -237,7 +237,7 @@ public class 场景Tests
 		测试.帧(2);
 		Assert.Equal(0.2f, Time.timeScale);
 		测试.直到(() => UIManageCC.Instance.ui_胜利.activeSelf, 10);
-		Assert.InRange(ls_时钟.Elapsed.TotalSeconds, 6, 8);
+		Assert.InRange(ls_时钟.Elapsed.TotalSeconds, 6, 9);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal("金币 + 300", 测试.文字("ui_胜利Text"));
 

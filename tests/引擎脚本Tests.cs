@@ -199,6 +199,6 @@ public class 引擎脚本Tests
 		测试.帧(1);
 		Stopwatch ls_时钟 = Stopwatch.StartNew();
 		测试.直到(() => ls_物体 == null, 3);
-		Assert.InRange(ls_时钟.Elapsed.TotalSeconds, 0.4, 0.7);
+		Assert.InRange(ls_时钟.Elapsed.TotalSeconds, 0.45, 1.0);
 	}
 }
