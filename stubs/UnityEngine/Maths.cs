@@ -18,8 +18,6 @@ namespace UnityEngine
         }
 
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
-
-        public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
     }
 
     public struct Vector3
@@ -75,14 +73,6 @@ namespace UnityEngine
         public float z;
 
         public float w;
-
-        public Vector4(float x, float y, float z, float w)
-        {
-            this.x = x;
-            this.y = y;
-            this.z = z;
-            this.w = w;
-        }
     }
 
     public struct Quaternion
