@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -250,28 +251,36 @@ public class 场景Tests
 	}
 
 	[Fact]
-	public void 点屏幕中间开关两侧面板_拖动关闭()
+	public void 鼠标_中键拖动平移相机_滚轮放大视野_点屏幕中间开关两侧面板_拖动关闭()
 	{
 		测试.开始游戏();
 		UIManageCC ls_界面 = UIManageCC.Instance;
 		Func<bool> ls_开着 = () => ls_界面.Ant_Right.GetBool("UI_Right") && ls_界面.Ant_Left.GetBool("UI_Left") && ls_界面.Ant_Camera.GetBool("Camera_拉");
-		Action<EventType, float> ls_事件 = (c类型, x) =>
-		{
-			Event.current = new Event { type = c类型, mousePosition = new Vector2(x, 500f) };
-			测试.帧(1);
-		};
-		ls_事件(EventType.MouseUp, 900f);
-		ls_事件(EventType.MouseUp, 900f);
-		Assert.True(ls_开着());
-		ls_事件(EventType.MouseUp, 100f);
-		Assert.True(ls_开着());
-		ls_事件(EventType.MouseDrag, 900f);
+		Camera ls_相机 = Camera.main;
+		Vector3 ls_位置 = ls_相机.transform.position;
+		float ls_大小 = ls_相机.orthographicSize;
+		//中键按住往右拖过屏幕中间：相机往左，两侧面板关上，松开不算点
+		测试.命令("move 960 540", "mouse 2 down", "move 1060 540", "mouse 2 up");
 		Assert.False(ls_界面.Ant_Right.GetBool("UI_Right"));
-		ls_事件(EventType.MouseUp, 900f);
-		Assert.False(ls_界面.Ant_Right.GetBool("UI_Right"));
-		ls_事件(EventType.MouseDown, 900f);
-		ls_事件(EventType.MouseUp, 900f);
+		测试.命令("mouse 0 down", "mouse 0 up");
 		Assert.True(ls_开着());
+		测试.命令("move 100 540", "mouse 0 down", "mouse 0 up");
+		Assert.True(ls_开着());
+		//GUI的y往下长：屏幕上的y 345是GUI的735，还在中间
+		测试.命令("move 960 345", "mouse 0 down", "mouse 0 up");
+		Assert.False(ls_界面.Ant_Left.GetBool("UI_Left"));
+		//拖动不是点：关着的面板不开
+		测试.命令("mouse 0 down", "move 1000 345", "mouse 0 up");
+		Assert.False(ls_界面.Ant_Left.GetBool("UI_Left"));
+		Assert.True(ls_相机.transform.position.x < ls_位置.x - 1f);
+
+		//滚轮往后拉一帧：正交大小变大一点
+		测试.命令("wheel -0.1");
+		测试.帧(100);
+		Assert.InRange(ls_相机.orthographicSize, ls_大小 + 0.05f, ls_大小 + 1f);
+		测试.命令("show Main Camera", "show Ant_Right");
+		Assert.Contains("Main Camera: orthographicSize " + ls_相机.orthographicSize.ToString(CultureInfo.InvariantCulture), 测试.输出.ToString());
+		Assert.Contains("Ant_Right: UI_Right False", 测试.输出.ToString());
 	}
 
 	[Fact]

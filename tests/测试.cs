@@ -87,5 +87,14 @@ static class 测试
 
 	public static void 点击(string 名字) => Program.Command("click " + 名字);
 
+	//玩家的输入，一行一帧，和启动时的标准输入一样
+	public static void 命令(params string[] 行)
+	{
+		foreach (string ls_行 in 行)
+		{
+			Program.Frame(ls_行);
+		}
+	}
+
 	public static string 文字(string 名字) => GameObject.Find(名字).GetComponent<Text>().text;
 }

@@ -53,6 +53,9 @@ namespace UnityEngine
         public int GetInteger(string name) => parameters.TryGetValue(name, out object value) && value is int number ? number : 0;
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(this);
+
+        /// <summary>Stand-in only: the parameters set so far, by name.</summary>
+        public IReadOnlyDictionary<string, object> ParameterValues => parameters;
     }
 
     public struct AnimatorStateInfo
