@@ -36,6 +36,7 @@ static class 测试
 			Input.SetAxis(ls_轴, 0f);
 		}
 		Input.SetKey(KeyCode.LeftAlt, false);
+		Input.mousePosition = Vector3.zero;
 		Input.touches = new Touch[0];
 		Event.current = new Event();
 		输出 = new StringWriter();
