@@ -348,27 +348,21 @@ public class CameraCtr : MonoBehaviour {
                     //计算垂直旋转
                     float Y = Input.GetAxis("Mouse Y") * Time.deltaTime * rotateSensitivity;
 
-                    // The turn direction follows the sign of the vertical mouse motion; zero
-                    // counts as negative.
-                    int zhengFu = -1;
-                    if (Y > 0)
-                    {
-                        zhengFu = 1;
-                    }
-
                     //旋转相机
                     if (Y != 0 || X != 0)
                     {
                         yAngle += X;
-                        xAngle -= Y;
+                        float ls_上次xAngle = xAngle;
+                        xAngle = ClampAngle(xAngle - Y, minAngle, maxAngle);
 
                         Debug.Log("x = " + Y);
                         Debug.Log("xAngle = " + xAngle);
 
-                        // 旋转轴心点 must be assigned. The turn is about world up through the pivot,
-                        // and its size scales with the accumulated xAngle, not with this frame's
-                        // motion.
-                        transform.RotateAround(旋转轴心点.transform.position, new Vector3(0, 1, 0), zhengFu * xAngle * Time.deltaTime * 1f);
+                        // 旋转轴心点 must be assigned. Horizontal motion turns about world up through
+                        // the pivot; vertical motion tilts about the camera's right axis, within
+                        // minAngle and maxAngle.
+                        transform.RotateAround(旋转轴心点.transform.position, new Vector3(0, 1, 0), X);
+                        transform.RotateAround(旋转轴心点.transform.position, transform.right, xAngle - ls_上次xAngle);
                     }
                 }
             }

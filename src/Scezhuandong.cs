@@ -28,7 +28,7 @@ public class Scezhuandong : MonoBehaviour
 				if (Vector3.Distance(v1, v2) >= 0.5f)
 				{
 					float num = Input.GetAxis("Mouse X") * 旋转速度;
-					base.transform.Rotate(base.transform.localRotation.x, num, base.transform.localRotation.z);
+					base.transform.Rotate(0f, num, 0f);
 				}
 			}
 		}

@@ -51,9 +51,11 @@ public class 引擎脚本Tests
 		Assert.Equal(ls_位置, ls_相机.transform.position);
 		Input.SetAxis("Mouse ScrollWheel", 0f);
 
-		//Alt+左键：绕轴心点的世界y轴转，到轴的水平距离和高度不变
+		//Alt+左键：左右移按移动量绕轴心点的世界y轴转，到轴的水平距离和高度不变
+		ls_脚本.minAngle = 0f;
+		ls_脚本.maxAngle = 60f;
 		Input.SetMouseButton(0, true);
-		Input.SetAxis("Mouse Y", 1f);
+		Input.SetAxis("Mouse X", 0.02f);
 		测试.帧(5);
 		Assert.Equal(ls_位置, ls_相机.transform.position);
 		Input.SetKey(KeyCode.LeftAlt, true);
@@ -62,6 +64,13 @@ public class 引擎脚本Tests
 		Assert.True(Vector3.Distance(ls_位置, ls_转后) > 0.5f);
 		Assert.Equal(水平距离(ls_位置), 水平距离(ls_转后), 2);
 		Assert.Equal(ls_位置.y, ls_转后.y, 3);
+		Assert.InRange(ls_相机.transform.eulerAngles.y, 2f, 40f);
+		//上下移绕相机的right轴俯仰，停在maxAngle，到轴心点的距离不变
+		Input.SetAxis("Mouse X", 0f);
+		Input.SetAxis("Mouse Y", -1f);
+		测试.帧(30);
+		Assert.Equal(60f, ls_相机.transform.eulerAngles.x, 2);
+		Assert.Equal(ls_转后.magnitude, ls_相机.transform.position.magnitude, 2);
 	}
 
 	[Fact]
@@ -133,6 +142,12 @@ public class 引擎脚本Tests
 		Input.SetAxis("Mouse X", 3f);
 		测试.帧(5);
 		Assert.Equal(30f, ls_物体.transform.eulerAngles.y, 2);
+
+		//斜着放的物体：只绕自己的y轴转，倾斜不变
+		ls_物体.transform.localRotation = Quaternion.Euler(60f, 0f, 0f);
+		Vector3 ls_上 = ls_物体.transform.up;
+		测试.帧(5);
+		Assert.Equal(0f, Vector3.Distance(ls_上, ls_物体.transform.up), 3);
 	}
 
 	[Fact]
