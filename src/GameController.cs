@@ -28,6 +28,8 @@ public class GameController : MonoBehaviour
 
 	private float ls_新手引导的黑屏时间;
 
+	private float ls_距上次执行的时间;
+
 	public int ls_新手引导阀;
 
 	private void Awake()
@@ -60,18 +62,19 @@ public class GameController : MonoBehaviour
 
 	private void Update()
 	{
+        ls_距上次执行的时间 += Time.deltaTime;
         if (System.Environment.TickCount > nextSendTickCount)
         { 
 		// Autosaves when the "SaveDataEz3" countdown reaches zero. Skipped while GameData is
 		// initialising.
-		float timeDicByKey = Utils.GetTimeDicByKey("SaveDataEz3", 3f, Time.deltaTime, "剩余时间01~~~~");
+		float timeDicByKey = Utils.GetTimeDicByKey("SaveDataEz3", 3f, ls_距上次执行的时间, "剩余时间01~~~~");
 		if (timeDicByKey <= 0f && !GameData.是否处于初始化过程中)
 		{
 			GameData.保存所有用户数据();
 		}
 		if (ls_新手引导阀 != 0)
 		{
-			ls_新手引导的黑屏时间 += Time.deltaTime;
+			ls_新手引导的黑屏时间 += ls_距上次执行的时间;
 			// After 3.167 s of intro, the flag is cleared and the scene loads. 加载场景中阀 prevents a
 			// second load.
 			if (ls_新手引导的黑屏时间 >= 3.167f && !加载场景中阀)
@@ -82,6 +85,7 @@ public class GameController : MonoBehaviour
 			}
             nextSendTickCount = System.Environment.TickCount + timeSpanMs;
 		}
+		ls_距上次执行的时间 = 0f;
         }
     }
 

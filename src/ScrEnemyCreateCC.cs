@@ -16,6 +16,8 @@ public class ScrEnemyCreateCC : MonoBehaviour
 
     private float 生产敌人延迟_计时器;
 
+    private float ls_距上次执行的时间;
+
     //生产某一敌人的数量
     private int[] 敌人x数量_z = new int[6];
 
@@ -94,6 +96,7 @@ public class ScrEnemyCreateCC : MonoBehaviour
 
     void Update()
     {
+        ls_距上次执行的时间 += Time.deltaTime;
         if (System.Environment.TickCount > nextSendTickCount)
         {
             if (ls_新手引导阀 == 1)
@@ -111,9 +114,10 @@ public class ScrEnemyCreateCC : MonoBehaviour
             // Cap on living enemies grows with the wave: wave 3 allows 130.
             if (enemyManage.AllEnemys.Count + enemyManage.AllEnemys_远处.Count > 100 + Bo * 10) return;
 
-            // Adds one frame's deltaTime per 300 ms tick, so reaching 0.15 takes many ticks, not
-            // 0.15 seconds.
-            生产敌人延迟_计时器 += Time.deltaTime;
+            // Adds the game time since it last got here, so the delay is in seconds; ticks are
+            // 300 ms apart, so a 0.15 s delay is over by the next tick.
+            生产敌人延迟_计时器 += ls_距上次执行的时间;
+            ls_距上次执行的时间 = 0f;
 
             if (生产敌人延迟_计时器 >= 生产敌人延迟时间 && !ScrUITanChuangPanle.Instance.GoBoos时期_准备阀)
             {

@@ -30,8 +30,10 @@ public class 场景Tests
 		Assert.NotNull(GameObject.Find("GameAction动画"));
 		Assert.Contains("AudioSource plays 新手引导旁白 (loop)", 测试.输出.ToString());
 		GameController ls_旧 = GameController.Instance;
-		测试.直到(() => ES3.Load<int>("fwq_新手引导阀") == 0, 45);
-		Assert.Equal(0, 敌人数量);
+		//黑屏3.167秒按游戏时间算，其间不刷怪
+		测试.跑(2.5);
+		Assert.Equal((1, 0), (ES3.Load<int>("fwq_新手引导阀"), 敌人数量));
+		测试.直到(() => ES3.Load<int>("fwq_新手引导阀") == 0, 2);
 		测试.直到(() => GameController.Instance != ls_旧, 5);
 		测试.帧(1);
 
@@ -59,6 +61,8 @@ public class 场景Tests
 			Assert.InRange(水平距离(ls_敌人.transform.position), 11f, 23f);
 			Assert.Equal(缩放(水平距离(ls_敌人.transform.position)), ls_敌人.transform.localScale.x, 4);
 		}
+		//0.15秒的出兵间隔按游戏时间算：下一个300毫秒的刻就出下一批
+		测试.直到(() => 敌人数量 >= 40, 1);
 		ScrEnemy_1CC ls_一个 = ls_第1波[0];
 		Transform ls_最近的塔 = ScrTrManageCC.Instance.GameoHeros.Select(t => t.transform).OrderBy(t => Vector3.Distance(t.position, ls_一个.transform.position)).First();
 		float ls_距离 = Vector3.Distance(ls_最近的塔.position, ls_一个.transform.position);

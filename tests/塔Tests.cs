@@ -7,9 +7,13 @@ using Xunit;
 /// </summary>
 public class 塔Tests
 {
-	//用刷怪脚本刷出第cBo波的敌人（最多c数量个）；给了位置的放到那里，不走动
+	//用刷怪脚本刷出第cBo波的敌人（最多c数量个）；给了位置的放到那里，不走动，刷怪脚本停下，场上只有它们
 	public static ScrEnemy_1CC[] 刷怪(int cBo, int c数量, params Vector3[] c位置)
 	{
+		if (c位置.Length > 0)
+		{
+			ScrEnemyCreateCC.Instance.enabled = false;
+		}
 		int ls_已有 = ScrEnemyManageCC.Instance.AllEnemys_远处.Count;
 		ScrEnemyCreateCC.Instance.根据战斗力生产不同的敌人(cBo, 5, c数量, 0);
 		ScrEnemy_1CC[] ls_敌人 = ScrEnemyManageCC.Instance.AllEnemys_远处.Skip(ls_已有).ToArray();
