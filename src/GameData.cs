@@ -99,6 +99,8 @@ public static class GameData
         DataTrLever[cTrID] = DataTrLever[cTrID] + cValue;
         ES3.Save("fwq_DataTrLever", DataTrLever);
 
+        //升级送的四项属性不花剩余点数：下面四个加点各扣一点，先补上
+        AddDataTrSpotSurplus(cTrID, 4 * cValue);
         AddDataTrHpSpot(cTrID, cValue);
         AddDataTrAttSpot(cTrID, cValue);
         AddDataTrAttSPSpot(cTrID, cValue);

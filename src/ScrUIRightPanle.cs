@@ -84,10 +84,9 @@ public class ScrUIRightPanle : MonoBehaviour
     }
     public void SetGold(int cValue)
     {
-        // The upgrade button turns on only when gold is strictly greater than the cost. Having
-        // exactly the cost still leaves it disabled.
+        // The upgrade button turns on when gold covers the cost, exactly the cost included.
         Group_1_GoldCoin.text = cValue + string.Empty;
-        if (cValue <= GameData.Get升级需要的金币(GameData.GetDataTrLever(TrID)))
+        if (cValue < GameData.Get升级需要的金币(GameData.GetDataTrLever(TrID)))
         {
             Group_2_UpLv_Button.interactable = false;
         }

@@ -106,21 +106,20 @@ public class 场景Tests
 	}
 
 	[Fact]
-	public void 升级_金币多于费用时扣费_升级_给点数_不多于时不动()
+	public void 升级_金币够费用时扣费_升级_给点数_不够时不动()
 	{
 		测试.开始游戏();
-		测试.点击("Group_2_UpLv_Button");
-		GameData.AddDataGold(1);
 		测试.点击("TrSun_Btn");
 		测试.点击("Group_2_UpLv_Button");
-		Assert.Equal(11, GameData.GetDataGold());
+		Assert.Equal(10, GameData.GetDataGold());
 		Assert.Equal("LV:1", 测试.文字("Group_2_LvVl_Text"));
 
 		测试.点击("金币外挂");
 		测试.点击("TrSun_Btn");
 		测试.点击("Group_2_UpLv_Button");
-		Assert.Equal(100000011 - 11, GameData.GetDataGold());
-		Assert.Equal(new[] { "LV:2", " 28)", "5", "100000000" },
+		Assert.Equal(100000010 - 11, GameData.GetDataGold());
+		//升级送的四项属性不花点数：1 + 8
+		Assert.Equal(new[] { "LV:2", " 28)", "9", "99999999" },
 			new[] { "Group_2_LvVl_Text", "Group_2_UpLvNeedCion_Text", "Group_3_NotUsePoint_Text", "Group_1_GoldCoin" }.Select(测试.文字));
 		Assert.Equal(2, ES3.Load<int[]>("fwq_DataTrLever")[0]);
 	}
@@ -140,7 +139,7 @@ public class 场景Tests
 			("AtkSpAddPoint_Button", "AtkSpPoint_Text", () => GameData.GetTrAttSP(1) * 100, () => ls_魔法塔.attr.AtkSP * 100),
 			("AtkRgAddPoint_Button", "AtkRgPoint_Text", () => GameData.GetTrAttRG(1) * 100, () => ls_魔法塔.attr.AtkRG * 100),
 		};
-		int ls_点数 = 5;
+		int ls_点数 = 9;
 		foreach (var ls_项 in ls_加点)
 		{
 			int ls_之前 = int.Parse(测试.文字(ls_项.c文字));
@@ -153,7 +152,10 @@ public class 场景Tests
 		}
 		Assert.Equal(GameData.GetTrAttRG(1), ls_魔法塔.transform.Find("魔法塔_RG").localScale.x);
 
-		测试.点击("AtkAddPoint_Button");
+		for (int i = 0; i < 5; i++)
+		{
+			测试.点击("AtkAddPoint_Button");
+		}
 		Assert.Equal("0", 测试.文字("Group_3_NotUsePoint_Text"));
 		string ls_血 = 测试.文字("HpPoint_Text");
 		测试.点击("HpAddPoint_Button");

@@ -33,7 +33,7 @@ public class 存档Tests
 		Assert.Equal(ls_金币, GameData.GetDataGold());
 		Assert.Equal(2, GameData.GetDataBo数());
 		Assert.Equal(2, GameData.GetDataTrLever(2));
-		Assert.Equal(1 + 8 - 4, GameData.GetDataTrSpotSurplus(2));
+		Assert.Equal(1 + 8, GameData.GetDataTrSpotSurplus(2));
 
 		GameData.初始化所有数据();
 		GameData.读取_检查_所有数据储存服务器();
