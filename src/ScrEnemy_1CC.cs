@@ -487,7 +487,7 @@ public class ScrEnemy_1CC : MonoBehaviour
             ScrEnemyManageCC.Instance.执行某人的火葬流程(this, cAtkId);
 
         }
-        else if (cReduceHp <= 0)//播放受伤动画
+        else if (cReduceHp > 0)//播放受伤动画
         {
             //敌人受伤动画
             EnemyAnimator.SetTrigger("hurt");

@@ -37,6 +37,7 @@ public class 塔Tests
 		Assert.Equal("5", ls_字.text);
 		Assert.Equal(new Color32(255, 160, 0, 255), (Color)ls_字.color);
 		Assert.Equal(1f, ls_敌人[0].Hpcur);
+		Assert.True(ls_敌人[0].GetComponent<Animator>().GetBool("hurt"));
 		Assert.True(ls_敌人[0].transform.Find("HpGroup").gameObject.activeSelf);
 		Assert.Equal(1f / 6f, ls_敌人[0].transform.Find("HpGroup").Find("Hp").localScale.x, 4);
 		Assert.Equal(6f, ls_敌人[1].Hpcur);
