@@ -182,5 +182,7 @@ public class ScrEffjianCC : MonoBehaviour
 		jianSpeed = new Vector3((enemyPos.x - base.transform.position.x) / jianTime, (enemyPos.y - base.transform.position.y) / jianTime - 0.5f * 重力 * jianTime, (enemyPos.z - base.transform.position.z) / jianTime);
 		Gravity = Vector3.zero;
 		dTime = 0f;
+		ls_开始时间 = 0f;
+		ls_记录上一次transfrom位置 = Vector3.zero;
 	}
 }

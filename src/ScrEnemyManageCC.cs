@@ -43,6 +43,7 @@ public class ScrEnemyManageCC : MonoBehaviour
                     AllEnemys_远处[i].transform.Find("WK_Mesh1").gameObject.SetActive(value: true);
                     AllEnemys_远处[i].是否进入视野阀 = 1;
                     AllEnemys_远处.RemoveAt(i);
+                    i--;
                 }
             }
             nextSendTickCount = System.Environment.TickCount + timeSpanMs;
