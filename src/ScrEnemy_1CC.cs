@@ -475,8 +475,8 @@ public class ScrEnemy_1CC : MonoBehaviour
         UIManageCC.Instance.飙血ShowFloatingText(transform.position, "" + cReduceHp,
             GetColorByTrId(cAtkId), Get飙血的bl(cReduceHp, cAtkId));
 
-        // Called on every hit at 0 Hp, so a corpse that is hit again can start the death sequence
-        // more than once.
+        // Called on every hit at 0 Hp; 执行某人的火葬流程 acts only while the enemy is still in a list,
+        // and the death sequence takes it out at once, so it starts only once.
         if (Hpcur <= 0)
         {
             //血条关闭

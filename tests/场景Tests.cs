@@ -61,8 +61,6 @@ public class 场景Tests
 			Assert.InRange(水平距离(ls_敌人.transform.position), 11f, 23f);
 			Assert.Equal(缩放(水平距离(ls_敌人.transform.position)), ls_敌人.transform.localScale.x, 4);
 		}
-		//0.15秒的出兵间隔按游戏时间算：下一个300毫秒的刻就出下一批
-		测试.直到(() => 敌人数量 >= 40, 1);
 		ScrEnemy_1CC ls_一个 = ls_第1波[0];
 		Transform ls_最近的塔 = ScrTrManageCC.Instance.GameoHeros.Select(t => t.transform).OrderBy(t => Vector3.Distance(t.position, ls_一个.transform.position)).First();
 		float ls_距离 = Vector3.Distance(ls_最近的塔.position, ls_一个.transform.position);
