@@ -112,12 +112,12 @@ public class 场景Tests
 		Assert.Equal(10, GameData.GetDataGold());
 		Assert.Equal("LV:1", 测试.文字("Group_2_LvVl_Text"));
 
-		测试.点击("金币外挂");
+		//金币正好等于费用也能升级
+		GameData.AddDataGold(1);
 		测试.点击("TrSun_Btn");
 		测试.点击("Group_2_UpLv_Button");
-		Assert.Equal(100000010 - 11, GameData.GetDataGold());
 		//升级送的四项属性不花点数：1 + 8
-		Assert.Equal(new[] { "LV:2", " 28)", "9", "99999999" },
+		Assert.Equal(new[] { "LV:2", " 28)", "9", "0" },
 			new[] { "Group_2_LvVl_Text", "Group_2_UpLvNeedCion_Text", "Group_3_NotUsePoint_Text", "Group_1_GoldCoin" }.Select(测试.文字));
 		Assert.Equal(2, ES3.Load<int[]>("fwq_DataTrLever")[0]);
 	}
