@@ -51,11 +51,11 @@ public class GameController : MonoBehaviour
 		GameData.Set初始TrHpCur_z();
 		if (ls_新手引导阀 == 1)
 		{
-			GameAction动画.gameObject.SetActive(value: true);
+			GameAction动画.gameObject.SetActive(true);
 			AudioManager.Instance.PlayBGAudio("新手引导旁白", 1f, 1f);
 			return;
 		}
-		加载游戏过场动画(c阀: true);
+		加载游戏过场动画(true);
 		StartCoroutine(UI播报当前层数());
 		AudioManager.Instance.PlayBGAudio("GameBJ正义之路", 0.4f, 0.75f);
 	}
@@ -67,8 +67,7 @@ public class GameController : MonoBehaviour
         { 
 		// Autosaves when the "SaveDataEz3" countdown reaches zero. Skipped while GameData is
 		// initialising.
-		float timeDicByKey = Utils.GetTimeDicByKey("SaveDataEz3", 3f, ls_距上次执行的时间, "剩余时间01~~~~");
-		if (timeDicByKey <= 0f && !GameData.是否处于初始化过程中)
+		if (Utils.GetTimeDicByKey("SaveDataEz3", 3f, ls_距上次执行的时间, "剩余时间01~~~~") <= 0f && !GameData.是否处于初始化过程中)
 		{
 			GameData.保存所有用户数据();
 		}
@@ -91,26 +90,26 @@ public class GameController : MonoBehaviour
 
     public void 加载游戏过场动画(bool c阀)
 	{
-		Transform transform = Object.Instantiate(加载过度场景界面);
-		transform.SetParent(UIManageCC.Instance.CanvasGameo.transform, worldPositionStays: false);
-		Animator component = transform.Find("scale").GetComponent<Animator>();
+		Transform ls_过场界面 = Instantiate(加载过度场景界面);
+		ls_过场界面.SetParent(UIManageCC.Instance.CanvasGameo.transform, false);
+		Animator ls_过场动画 = ls_过场界面.Find("scale").GetComponent<Animator>();
 		if (c阀)
 		{
-			component.SetBool("bool", value: true);
+			ls_过场动画.SetBool("bool", true);
 		}
 		else
 		{
-			component.SetBool("bool", value: false);
+			ls_过场动画.SetBool("bool", false);
 		}
-		transform.transform.Find("scale").Find("Text").GetComponent<Text>().text = "这一层充满了" + Utils.Get修饰词();
+		ls_过场界面.Find("scale").Find("Text").GetComponent<Text>().text = "这一层充满了" + Utils.Get修饰词();
 	}
 
 	private IEnumerator UI播报当前层数()
 	{
 		// Waits 2.6 s before showing the level banner.
 		yield return new WaitForSeconds(2.6f);
-		Transform Ceng_ = Object.Instantiate(加载播报层数UI);
-		Ceng_.SetParent(UIManageCC.Instance.CanvasGameo.transform, worldPositionStays: false);
+		Transform Ceng_ = Instantiate(加载播报层数UI);
+		Ceng_.SetParent(UIManageCC.Instance.CanvasGameo.transform, false);
 		Ceng_.Find("Ant").Find("Text").GetComponent<Text>().text = "当前难度 ： 第 " + GameData.GetDataBo数() + " 层";
 	}
 }
