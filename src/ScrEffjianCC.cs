@@ -31,7 +31,7 @@ public class ScrEffjianCC : MonoBehaviour
 
 	private float 重力 = -10f;
 
-	private float c敌人_我的距离;
+	private float 敌人_我的距离;
 
 	private int 箭已经执行过了的阀;
 
@@ -69,11 +69,11 @@ public class ScrEffjianCC : MonoBehaviour
 	{
 		// Runs at most once per 200 ms. The 箭已经执行过了的阀 latch allows one landing per activation, and
 		// OnEnable clears it when the pool reuses the arrow.
-		if (Environment.TickCount > this.nextSendTickCount)
+		if (Environment.TickCount > nextSendTickCount)
 		{
 			if (箭已经执行过了的阀 != 1)
 			{
-				if (!(base.transform.position.y >= 0.55f))
+				if (transform.position.y < 0.55f)
 				{
 					if (enemyManager.AllEnemys.Count >= 1)
 					{
@@ -81,9 +81,9 @@ public class ScrEffjianCC : MonoBehaviour
 						// at index 0. Every other reader of AllEnemys sees the new order too.
 						enemyManager.AllEnemys.Sort(delegate(ScrEnemy_1CC a, ScrEnemy_1CC b)
 						{
-							return Vector3.Distance(a.transform.position, base.transform.position).CompareTo(Vector3.Distance(b.transform.position, base.transform.position));
+							return Vector3.Distance(a.transform.position, transform.position).CompareTo(Vector3.Distance(b.transform.position, transform.position));
 						});
-						float enemyToMe = Vector3.Distance(enemyManager.AllEnemys[0].transform.position, base.transform.position);
+						float enemyToMe = Vector3.Distance(enemyManager.AllEnemys[0].transform.position, transform.position);
 						if (enemyToMe < bombRG)
 						{
 							GameData.AddDataTrAttValue(2, Atk);
@@ -92,7 +92,7 @@ public class ScrEffjianCC : MonoBehaviour
 					}
 					for (int i = 0; i < ScrTrManageCC.Instance.bulletPool_work.Count; i++)
 					{
-						if (base.gameObject.name == i + string.Empty)
+						if (gameObject.name == i + string.Empty)
 						{
 							ScrTrManageCC.Instance.bulletPool_work.RemoveAt(i);
 							break;
@@ -109,37 +109,37 @@ public class ScrEffjianCC : MonoBehaviour
 	{
 		// Set before the wait, so Update ticks during the 3 s skip the landing branch.
 		箭已经执行过了的阀 = 1;
-		base.transform.Find("eff_jian").GetComponent<Animator>().enabled = true;
+		transform.Find("eff_jian").GetComponent<Animator>().enabled = true;
 		yield return new WaitForSeconds(cValue);
-		base.transform.Find("eff_jian").GetComponent<Animator>().enabled = false;
+		transform.Find("eff_jian").GetComponent<Animator>().enabled = false;
 		// Moved to the same point FixedUpdate faces early in flight, then pooled.
-		base.transform.position = new Vector3(1.1f, 1.55f, 0.2f);
-		ScrPoolManger.instance.JoinPool(base.gameObject);
+		transform.position = new Vector3(1.1f, 1.55f, 0.2f);
+		ScrPoolManger.instance.JoinPool(gameObject);
 	}
 
 	private void FixedUpdate()
 	{
-		if (!(base.transform.position.y <= 0.5f))
+		if (transform.position.y > 0.5f)
 		{
 			// Downward speed grows with flight time and is added on top of jianSpeed each step.
 			Gravity.y = 重力 * (dTime += Time.fixedDeltaTime);
-			base.transform.Translate(jianSpeed * Time.fixedDeltaTime, Space.World);
-			base.transform.Translate(Gravity * Time.fixedDeltaTime, Space.World);
+			transform.Translate(jianSpeed * Time.fixedDeltaTime, Space.World);
+			transform.Translate(Gravity * Time.fixedDeltaTime, Space.World);
 			ls_time += Time.fixedDeltaTime;
 			ls_开始时间 += Time.fixedDeltaTime;
 			if (ls_time >= 0.05f)
 			{
 				ls_time = 0f;
-				ls_记录上一次transfrom位置 = base.transform.position;
+				ls_记录上一次transfrom位置 = transform.position;
 			}
 			// Faces the position sampled up to 0.05 s earlier.
 			if (ls_记录上一次transfrom位置.y >= 1.75f)
 			{
-				base.transform.LookAt(ls_记录上一次transfrom位置);
+				transform.LookAt(ls_记录上一次transfrom位置);
 			}
 			else if (ls_开始时间 <= 0.3f)
 			{
-				base.transform.LookAt(new Vector3(1.1f, 1.55f, 0.2f));
+				transform.LookAt(new Vector3(1.1f, 1.55f, 0.2f));
 			}
 		}
 	}
@@ -150,21 +150,21 @@ public class ScrEffjianCC : MonoBehaviour
 		bombRG = cBombRG;
 		TrId = 2;
 		enemyPos = cEnemypos.position;
-		c敌人_我的距离 = Vector3.Distance(base.transform.position, enemyPos);
+		敌人_我的距离 = Vector3.Distance(transform.position, enemyPos);
 		// Farther targets get a longer flight time, weaker gravity and wider scatter.
-		if (c敌人_我的距离 <= 5f)
+		if (敌人_我的距离 <= 5f)
 		{
 			精准度 = 1f;
 			jianTime = 0.5f + Utils.GetR(-0.2f, 0.2f);
 			重力 = -90f;
 		}
-		else if (c敌人_我的距离 <= 10f)
+		else if (敌人_我的距离 <= 10f)
 		{
 			精准度 = 2.5f;
 			jianTime = 1f + Utils.GetR(-0.3f, 0.3f);
 			重力 = -30f;
 		}
-		else if (c敌人_我的距离 <= 15f)
+		else if (敌人_我的距离 <= 15f)
 		{
 			精准度 = 4f;
 			jianTime = 2f + Utils.GetR(-0.5f, 0.5f);
@@ -179,7 +179,7 @@ public class ScrEffjianCC : MonoBehaviour
 		enemyPos += new Vector3(Utils.GetR(-精准度, 精准度), 0f, Utils.GetR(-精准度, 精准度));
 		// Constant-gravity launch velocity that reaches enemyPos in jianTime, with vy = dy/t -
 		// 0.5*g*t. Example: dy = 0, t = 1, g = -30 gives vy = 15.
-		jianSpeed = new Vector3((enemyPos.x - base.transform.position.x) / jianTime, (enemyPos.y - base.transform.position.y) / jianTime - 0.5f * 重力 * jianTime, (enemyPos.z - base.transform.position.z) / jianTime);
+		jianSpeed = new Vector3((enemyPos.x - transform.position.x) / jianTime, (enemyPos.y - transform.position.y) / jianTime - 0.5f * 重力 * jianTime, (enemyPos.z - transform.position.z) / jianTime);
 		Gravity = Vector3.zero;
 		dTime = 0f;
 		ls_开始时间 = 0f;
