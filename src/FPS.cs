@@ -41,11 +41,11 @@ public class FPS : MonoBehaviour
 			{
 				fps_pinjun.RemoveAt(0);
 			}
-			float num = fps_pinjun.Sum() / (float)fps_pinjun.Count;
-			if (!(fpsText == null))
+			float averageFps = fps_pinjun.Sum() / fps_pinjun.Count;
+			if (fpsText != null)
 			{
 				fpsText.text = "BC_Fps: " + m_Fps.ToString("F2");
-				fpsText_pj.text = "PC_Fps: " + num.ToString("F2");
+				fpsText_pj.text = "PC_Fps: " + averageFps.ToString("F2");
 			}
 		}
 	}

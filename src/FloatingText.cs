@@ -8,7 +8,7 @@ public class FloatingText : MonoBehaviour
 
     private void Awake()
     {
-        hpText = base.transform.Find("Text_").GetComponent<Text>();
+        hpText = transform.Find("Text_").GetComponent<Text>();
     }
 
     /// <summary>
@@ -16,7 +16,7 @@ public class FloatingText : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        StartCoroutine(JoinPool(base.gameObject));
+        StartCoroutine(JoinPool(gameObject));
     }
 
     private IEnumerator JoinPool(GameObject cObj)

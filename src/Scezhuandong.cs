@@ -27,8 +27,7 @@ public class Scezhuandong : MonoBehaviour
 				// from where it began.
 				if (Vector3.Distance(v1, v2) >= 0.5f)
 				{
-					float num = Input.GetAxis("Mouse X") * 旋转速度;
-					base.transform.Rotate(0f, num, 0f);
+					transform.Rotate(0f, Input.GetAxis("Mouse X") * 旋转速度, 0f);
 				}
 			}
 		}

@@ -7,6 +7,6 @@ public class ScrDestroyMyself : MonoBehaviour
 	private void Start()
 	{
 		// Removes the object DestroyTime seconds after Start.
-		Object.Destroy(base.transform.gameObject, DestroyTime);
+		Destroy(gameObject, DestroyTime);
 	}
 }

@@ -38,9 +38,9 @@ public class ScrEnemyManageCC : MonoBehaviour
                 if (Mathf.Sqrt(Mathf.Pow(AllEnemys_远处[i].transform.position.x, 2f) + Mathf.Pow(AllEnemys_远处[i].transform.position.z, 2f)) <= 27f)
                 {
                     AllEnemys.Add(AllEnemys_远处[i]);
-                    AllEnemys_远处[i].transform.Find("Bip001").gameObject.SetActive(value: true);
-                    AllEnemys_远处[i].transform.Find("WK_Mesh").gameObject.SetActive(value: true);
-                    AllEnemys_远处[i].transform.Find("WK_Mesh1").gameObject.SetActive(value: true);
+                    AllEnemys_远处[i].transform.Find("Bip001").gameObject.SetActive(true);
+                    AllEnemys_远处[i].transform.Find("WK_Mesh").gameObject.SetActive(true);
+                    AllEnemys_远处[i].transform.Find("WK_Mesh1").gameObject.SetActive(true);
                     AllEnemys_远处[i].是否进入视野阀 = 1;
                     AllEnemys_远处.RemoveAt(i);
                     i--;
@@ -53,8 +53,7 @@ public class ScrEnemyManageCC : MonoBehaviour
     public void 执行某人的火葬流程(int cEnemyID, int cTrID)
 	{
 		// Searches only the near list. The overload below checks both lists before acting.
-		ScrEnemy_1CC scrEnemy = AllEnemys.FirstOrDefault((ScrEnemy_1CC t) => t.ID == cEnemyID);
-		执行某人的火葬流程(scrEnemy, cTrID);
+		执行某人的火葬流程(AllEnemys.FirstOrDefault(t => t.ID == cEnemyID), cTrID);
 	}
 
 	public void 执行某人的火葬流程(ScrEnemy_1CC cScrEnemy, int cTrID)
@@ -81,6 +80,6 @@ public class ScrEnemyManageCC : MonoBehaviour
 	public List<ScrEnemy_1CC> GetAbleAttRGEys(Transform cTrTransfrom, float cRg)
 	{
 		// Inclusive range test over near enemies only: an enemy exactly cRg away counts.
-		return AllEnemys.Where((ScrEnemy_1CC t) => cRg >= Vector3.Distance(t.transform.position, cTrTransfrom.position)).ToList();
+		return AllEnemys.Where(t => cRg >= Vector3.Distance(t.transform.position, cTrTransfrom.position)).ToList();
 	}
 }

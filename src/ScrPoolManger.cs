@@ -16,17 +16,17 @@ public class ScrPoolManger : MonoBehaviour
 
 	public void JoinPool(GameObject obj)
 	{
-		obj.SetActive(value: false);
+		obj.SetActive(false);
 		// Stripping "(Clone)" files instances under their prefab name, the same name OutPool
 		// receives.
-		string text = obj.name.Replace("(Clone)", string.Empty);
-		if (pool.ContainsKey(text))
+		string objName = obj.name.Replace("(Clone)", string.Empty);
+		if (pool.ContainsKey(objName))
 		{
-			pool[text].Add(obj);
+			pool[objName].Add(obj);
 		}
 		else
 		{
-			pool.Add(text, new ArrayList { obj });
+			pool.Add(objName, new ArrayList { obj });
 		}
 	}
 
@@ -34,13 +34,13 @@ public class ScrPoolManger : MonoBehaviour
 	{
 		if (pool.ContainsKey(objName) && pool[objName].Count > 0)
 		{
-			GameObject gameObject = pool[objName][0] as GameObject;
-			pool[objName].Remove(gameObject);
-			gameObject.SetActive(value: true);
-			return gameObject;
+			GameObject obj = pool[objName][0] as GameObject;
+			pool[objName].Remove(obj);
+			obj.SetActive(true);
+			return obj;
 		}
 		// When the pool is empty or unknown, a new instance is loaded from
 		// Resources/Prefabs/<name>.
-		return Object.Instantiate(Resources.Load<GameObject>("Prefabs/" + objName));
+		return Instantiate(Resources.Load<GameObject>("Prefabs/" + objName));
 	}
 }

@@ -72,8 +72,8 @@ public class ScrUILeftPanle : MonoBehaviour
         {
             // Boss threshold uses integer division: level 4 gives 16/3 + 3 = 8. Once any tower's
             // level reaches it, the colour toggles every 100 ms so the button flashes.
-            int num = (GameData.GetDataBo数() * GameData.GetDataBo数() / 3) + 3;
-            if (GameData.GetDataTrLever(0) >= num || GameData.GetDataTrLever(1) >= num || GameData.GetDataTrLever(2) >= num || GameData.GetDataTrLever(3) >= num)
+            int ls_GoBoos所需等级 = (GameData.GetDataBo数() * GameData.GetDataBo数() / 3) + 3;
+            if (GameData.GetDataTrLever(0) >= ls_GoBoos所需等级 || GameData.GetDataTrLever(1) >= ls_GoBoos所需等级 || GameData.GetDataTrLever(2) >= ls_GoBoos所需等级 || GameData.GetDataTrLever(3) >= ls_GoBoos所需等级)
             {
                 GoBoos_Color = (GoBoos_Color == 255) ? 0 : 255;
                 GoBoos_Btn.GetComponent<Image>().color = new Color(GoBoos_Color, 255f, 255f);
@@ -107,7 +107,7 @@ public class ScrUILeftPanle : MonoBehaviour
 
 	private IEnumerator 打开YesNo()
 	{
-		ScrUITanChuangPanle.Instance.YesNoPanle.SetActive(value: true);
+		ScrUITanChuangPanle.Instance.YesNoPanle.SetActive(true);
 		ScrUITanChuangPanle.Instance.YesNoAnaimator.SetInteger("YesNo", 1);
 		yield return new WaitForSeconds(0.01f);
 	}
