@@ -53,14 +53,14 @@ public class ScrCeshi : MonoBehaviour
             // The force is measured from the press point, not the last frame. Speed rises as the
             // cursor moves away: 100 px gives 100 * 0.3 * 0.02 = 0.6 degrees per frame.
             Vector3 mouseForce = Input.mousePosition - _mousePos;
-            float boolVlaue = Vector3.Distance(Input.mousePosition, _mousePos);
+            float mouseDistance = Vector3.Distance(Input.mousePosition, _mousePos);
             // Only the horizontal direction sets the sign; vertical travel still adds to the
             // distance.
             if (mouseForce.x > 0)
             {
                 zhengFu = 1;
             }
-            transform.RotateAround(旋转轴心点.transform.position, new Vector3(0, 1, 0), zhengFu * boolVlaue * 0.3f * Time.deltaTime);
+            transform.RotateAround(旋转轴心点.transform.position, new Vector3(0, 1, 0), zhengFu * mouseDistance * 0.3f * Time.deltaTime);
             qua = transform.rotation;
             transform.rotation = qua;
         }

@@ -27,7 +27,7 @@ public class TowerAttr
     public float Atk { get; set; }
 
     /// <summary>
-    /// 穿透
+    /// 攻速
     /// </summary>
     public float AtkSP { get; set; }
 

@@ -38,7 +38,7 @@ public class ScrTrManageCC : MonoBehaviour
 
 	private void Start()
 	{
-		TowerAttr towerAttr = new TowerAttr
+		TowerAttr 太阳塔Attr = new TowerAttr
 		{
 			HpCur = GameData.GetTrHpCur(0),
 			HpMax = GameData.GetTrHpMax(0),
@@ -48,7 +48,7 @@ public class ScrTrManageCC : MonoBehaviour
 			Def = 1f,
 			Mdef = 1f
 		};
-		TowerAttr towerAttr2 = new TowerAttr
+		TowerAttr 魔法塔Attr = new TowerAttr
 		{
 			HpCur = GameData.GetTrHpCur(1),
 			HpMax = GameData.GetTrHpMax(1),
@@ -59,7 +59,7 @@ public class ScrTrManageCC : MonoBehaviour
 			Mdef = 1f
 		};
 		// Only the arrow and cannon towers set BombRG; the others keep the TowerAttr default.
-		TowerAttr towerAttr3 = new TowerAttr
+		TowerAttr 弓箭塔Attr = new TowerAttr
 		{
 			HpCur = GameData.GetTrHpCur(2),
 			HpMax = GameData.GetTrHpMax(2),
@@ -70,7 +70,7 @@ public class ScrTrManageCC : MonoBehaviour
 			Mdef = 1f,
 			BombRG = 1.9f
 		};
-		TowerAttr towerAttr4 = new TowerAttr
+		TowerAttr 大炮塔Attr = new TowerAttr
 		{
 			HpCur = GameData.GetTrHpCur(3),
 			HpMax = GameData.GetTrHpMax(3),
@@ -82,13 +82,13 @@ public class ScrTrManageCC : MonoBehaviour
 			BombRG = 8f
 		};
 		// Each tower gets SetAttr before LoadDataTr, with the index matching its slot in Tr_z.
-		太阳塔.SetAttr(towerAttr, TowerType.太阳塔);
+		太阳塔.SetAttr(太阳塔Attr, TowerType.太阳塔);
 		太阳塔.LoadDataTr(0);
-		魔法塔.SetAttr(towerAttr2, TowerType.魔法塔);
+		魔法塔.SetAttr(魔法塔Attr, TowerType.魔法塔);
 		魔法塔.LoadDataTr(1);
-		弓箭塔.SetAttr(towerAttr3, TowerType.弓箭塔);
+		弓箭塔.SetAttr(弓箭塔Attr, TowerType.弓箭塔);
 		弓箭塔.LoadDataTr(2);
-		大炮塔.SetAttr(towerAttr4, TowerType.大炮塔);
+		大炮塔.SetAttr(大炮塔Attr, TowerType.大炮塔);
 		大炮塔.LoadDataTr(3);
 	}
 }

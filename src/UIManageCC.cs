@@ -179,16 +179,15 @@ public class UIManageCC : MonoBehaviour
         {
             // Random size and offset keep hits that land together from stacking on top of each
             // other.
-            float aFloat = Utils.GetR(0.3f * cSize, 0.5f * cSize);
-            Vector3 aV3 = new Vector3(Utils.GetR(-10f, 10f),
+            float ls_缩放 = Utils.GetR(0.3f * cSize, 0.5f * cSize);
+            Vector3 ls_偏移 = new Vector3(Utils.GetR(-10f, 10f),
                 Utils.GetR(-10f, 30f), 0);
-            Vector3 screenPos = MCamera.WorldToScreenPoint(cPosition) + aV3;
+            Vector3 screenPos = MCamera.WorldToScreenPoint(cPosition) + ls_偏移;
             go.transform.SetParent(CanvasGameo.transform);
             // z is kept at 0.3 whatever the size, because only x and y affect the UI text.
-            go.transform.localScale = new Vector3(aFloat, aFloat, 0.3f);
+            go.transform.localScale = new Vector3(ls_缩放, ls_缩放, 0.3f);
             go.transform.position = screenPos;
-            FloatingText aScr = go.GetComponent<FloatingText>();
-            aScr.Set飙血(cText, color);
+            go.GetComponent<FloatingText>().Set飙血(cText, color);
         }
     }
 }
