@@ -147,46 +147,46 @@ public class ScrEnemyCreateCC : MonoBehaviour
         int ls_总敌人量数量 = 0;
 
         //基础值
-        int ls_jiB = 0;
+        int ls_基础值 = 0;
 
         //战斗力
-        int ls_zC = 0;
+        int ls_战斗力 = 0;
 
         //获取10进制数据的个位数
-        int ls_dw = Utils.Get10进制_个位数(cBo);
+        int ls_个位数 = Utils.Get10进制_个位数(cBo);
 
         // Boss mode up to wave 30 uses a base of wave×20; in all other cases it is 600.
         if (cType == 1 && cBo <= 30)
         {
-            ls_jiB = cBo * 20;
+            ls_基础值 = cBo * 20;
         }
         else
         {
-            ls_jiB = 600;
+            ls_基础值 = 600;
         }
 
-        // In normal mode the base of 600 and c最大敌人数量 20 clamp ls_zC to 20, so every batch is split
+        // In normal mode the base of 600 and c最大敌人数量 20 clamp ls_战斗力 to 20, so every batch is split
         // from 20 enemies.
-        ls_zC = cBo * Utils.Get10_100_1000(ls_dw) + c敌人基础数量 + ls_jiB;
+        ls_战斗力 = cBo * Utils.Get10_100_1000(ls_个位数) + c敌人基础数量 + ls_基础值;
 
-        //golo阀
-        int ls_golobianjie = 3 + ls_zC / 120;
+        //边界阀
+        int ls_边界 = 3 + ls_战斗力 / 120;
 
         //上浮阀值
-        int ls_上浮 = 2 + ls_zC / 120;
+        int ls_上浮 = 2 + ls_战斗力 / 120;
 
         //当产怪0时，Boss产生的阀值
         if (cType == 0)
         {
             // Normal waves spawn farther out: ring radius +2 and spread +5.
-            ls_golobianjie += 2;
+            ls_边界 += 2;
 
             ls_上浮 += 5;
         }
 
-        if (ls_zC >= c最大敌人数量)
+        if (ls_战斗力 >= c最大敌人数量)
         {
-            ls_zC = c最大敌人数量;
+            ls_战斗力 = c最大敌人数量;
         }
 
         //根据Bo数设置，分配不同兵种
@@ -194,33 +194,33 @@ public class ScrEnemyCreateCC : MonoBehaviour
         {
             // Recomputes the whole split six times to take one entry; the result is the same each
             // time.
-            敌人x数量_z[i] = 根据bo数分配不同兵种(cBo, ls_zC, 6)[i];
+            敌人x数量_z[i] = 根据bo数分配不同兵种(cBo, ls_战斗力, 6)[i];
         }
 
         //敌人xHp_z
-        敌人xHP_z[0] = cBo * cBo * ls_dw * 5 + 1;
+        敌人xHP_z[0] = cBo * cBo * ls_个位数 * 5 + 1;
         敌人xAtk_z[0] = cBo * 1;
         敌人x的价值_z[0] = cBo * 1;
 
-        敌人xHP_z[1] = cBo * cBo * ls_dw * 2 + 1;
+        敌人xHP_z[1] = cBo * cBo * ls_个位数 * 2 + 1;
         敌人xAtk_z[1] = cBo * 7;
         敌人x的价值_z[1] = cBo * 2;
 
-        敌人xHP_z[2] = cBo * cBo * ls_dw * 15 + 1;
+        敌人xHP_z[2] = cBo * cBo * ls_个位数 * 15 + 1;
         敌人xAtk_z[2] = cBo * 3;
         敌人x的价值_z[2] = cBo * 3;
 
 
-        敌人xHP_z[3] = cBo * cBo * ls_dw * 3 + 1;
+        敌人xHP_z[3] = cBo * cBo * ls_个位数 * 3 + 1;
         敌人xAtk_z[3] = cBo * 12;
         敌人x的价值_z[3] = cBo * 3;
              
 
-        敌人xHP_z[4] = cBo * cBo * ls_dw * 5 + 1;
+        敌人xHP_z[4] = cBo * cBo * ls_个位数 * 5 + 1;
         敌人xAtk_z[4] = cBo * 5;
         敌人x的价值_z[4] = cBo * 4;
 
-        敌人xHP_z[5] = cBo * cBo * ls_dw * 3 + 1;
+        敌人xHP_z[5] = cBo * cBo * ls_个位数 * 3 + 1;
         敌人xAtk_z[5] = cBo * 20;
         敌人x的价值_z[5] = cBo * 6;
 
@@ -231,37 +231,37 @@ public class ScrEnemyCreateCC : MonoBehaviour
             {
                 ID_lj++;
 
-                ls_z = Utils.GetRoundfunction(生产x敌人的距离[i] + ls_golobianjie, ls_上浮);
+                ls_z = Utils.GetRoundfunction(生产x敌人的距离[i] + ls_边界, ls_上浮);
 
-                ScrEnemy_1CC car;
+                ScrEnemy_1CC ls_敌人;
 
                 // Spawn point is on a ring around the origin; the radius grows with troop type,
                 // from 1 up to 8, plus the boundary value.
-                car = Instantiate(EnemyObj_z[i], new Vector3(ls_z[0], 0, ls_z[1]), Quaternion.identity).GetComponent<ScrEnemy_1CC>();
-                car.transform.SetParent(GameController.Instance.小兵节点.transform);
-                // This check comes after SetParent has already used car.
-                if (car == null)
+                ls_敌人 = Instantiate(EnemyObj_z[i], new Vector3(ls_z[0], 0, ls_z[1]), Quaternion.identity).GetComponent<ScrEnemy_1CC>();
+                ls_敌人.transform.SetParent(GameController.Instance.小兵节点.transform);
+                // This check comes after SetParent has already used ls_敌人.
+                if (ls_敌人 == null)
                 {
                     Debug.LogError("ScrEnemy_1CC is null!");
                 }
-                enemyManage.AllEnemys_远处.Add(car);
+                enemyManage.AllEnemys_远处.Add(ls_敌人);
 
-                int ls = enemyManage.AllEnemys_远处.Count;
+                int ls_远处数量 = enemyManage.AllEnemys_远处.Count;
 
                 //赋值ID
-                enemyManage.AllEnemys_远处[ls - 1].SetEnemyBrith(ID_lj, i, 敌人x的价值_z[i], 敌人xHP_z[i],
+                enemyManage.AllEnemys_远处[ls_远处数量 - 1].SetEnemyBrith(ID_lj, i, 敌人x的价值_z[i], 敌人xHP_z[i],
                     敌人xAtk_z[i], 敌人xMoveSP_z[i], 敌人xAtkSP_z[i], 敌人xAtkRG_z[i]);
                 // Unique name is required because attack cooldowns are keyed on it.
-                enemyManage.AllEnemys_远处[ls - 1].name = "enemy_" + i + "_" + Bo + "_" + ID_lj;
+                enemyManage.AllEnemys_远处[ls_远处数量 - 1].name = "enemy_" + i + "_" + Bo + "_" + ID_lj;
 
                 //距离越远，越大
-                float ls_dis = Vector3.Distance(new Vector3(0, 0, 0), car.transform.position);
+                float ls_dis = Vector3.Distance(new Vector3(0, 0, 0), ls_敌人.transform.position);
 
                 float ls_xs = -0.008421052f * ls_dis + 0.95789474f;
 
                 ls_xs = ls_xs * ls_xs * ls_xs * ls_xs + 0.2f;
 
-                car.transform.localScale = new Vector3(ls_xs, ls_xs, ls_xs);
+                ls_敌人.transform.localScale = new Vector3(ls_xs, ls_xs, ls_xs);
             }
         }
 
