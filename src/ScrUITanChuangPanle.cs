@@ -35,22 +35,20 @@ public class ScrUITanChuangPanle : MonoBehaviour
             // The close animation starts before the cap check, so the dialog closes even when the
             // wave is refused.
             YesNoAnaimator.SetInteger("YesNo", 2);
+            // At 3168 or more enemies, Yes plays no sound and leaves the wave count unchanged.
+            if (ScrEnemyManageCC.Instance.AllEnemys.Count >= 3168)
             {
-                // At 3168 or more enemies, Yes plays no sound and leaves the wave count unchanged.
-                if (ScrEnemyManageCC.Instance.AllEnemys.Count >= 3168)
-                {
-                    return;
-                }
-                AudioManager.Instance.PlayAudioEffect("出兵", 1, 1);
-                GameData.RefreshDataAll = true;
-                // The count rises before GoBoss reads it, so the boss wave uses the new number.
-                GameData.AddDataBo数(1);
-
-                UIManageCC.Instance.关闭UI动画_流程();
-
-                // Runs on this component and halts if the object is disabled.
-                StartCoroutine(GoBoss());
+                return;
             }
+            AudioManager.Instance.PlayAudioEffect("出兵", 1, 1);
+            GameData.RefreshDataAll = true;
+            // The count rises before GoBoss reads it, so the boss wave uses the new number.
+            GameData.AddDataBo数(1);
+
+            UIManageCC.Instance.关闭UI动画_流程();
+
+            // Runs on this component and halts if the object is disabled.
+            StartCoroutine(GoBoss());
 
 
         });
