@@ -34,7 +34,7 @@ public static class GameData
 
 
 
-    private static int 摆动死亡累计数 = 0;
+    private static int 回血死亡累计数 = 0;
 
     private static float[] DataTrAttValue = new float[4];
     private static int[] DataTrDeathEnemy = new int[4];
@@ -325,10 +325,10 @@ public static class GameData
         DataTrDeathEnemy[cTrID] = DataTrDeathEnemy[cTrID] + cValue;
         
         
-        摆动死亡累计数 += 1;
-        if (摆动死亡累计数 >= 10) 
+        回血死亡累计数 += 1;
+        if (回血死亡累计数 >= 10) 
         {
-            摆动死亡累计数 = 0;
+            回血死亡累计数 = 0;
             for (int i = 0; i < 4; i++)
             {
                 AddDataTrHpCur(i, (int)(DataTrHpMax [i]/10));
